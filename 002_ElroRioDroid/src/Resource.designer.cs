@@ -1,0 +1,16 @@
+#pragma warning disable 1591
+
+namespace ElroRio.Droid {
+    
+    
+    /// <summary>Auto-generated Resource Library</summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.0.0.73")]
+    public partial class Resource {
+        
+        
+        static Resource() {
+            Android.Runtime.ResourceIdManager.UpdateIdValues();
+        }
+    }
+}
+#pragma warning restore 1591
