@@ -23,7 +23,7 @@ namespace ElroRio
         /// Endpoint whose JSON body must be a flat object of string values, because OnStart reads
         /// it as a dictionary.
         /// </summary>
-        static string GetAppInfoURL = "https://branedor.com/api/common/AppInfo";
+        static string GetAppInfoURL = Environment.GetEnvironmentVariable("ELRORIO_APPINFO_URL") ?? "https://branedor.com/api/common/AppInfo";
 
         public App()
         {
