@@ -11,6 +11,11 @@ namespace ElroRio
     {
         public event EventHandler EventPageLoaded;
 
+        public HybridWebView()
+        {
+            Navigated += (sender, e) => eventPageLoaded(e.Url);
+        }
+
         public readonly static BindableProperty UriProperty = BindableProperty.Create("Uri", typeof(string), typeof(HybridWebView), default(string));
         public string Uri
         {
