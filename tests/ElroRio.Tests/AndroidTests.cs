@@ -8,9 +8,14 @@ namespace ElroRio.Tests
     {
         const string Head = "002_ElroRioDroid/ElroRioDroid";
 
-        static string LastScreen(string printed)
+        static string LastLine(string printed)
         {
-            return printed.Split('\n').Last(line => line.StartsWith("screen:"));
+            return printed.TrimEnd('\n').Split('\n').Last();
+        }
+
+        static string[] Pages(string printed)
+        {
+            return printed.Split('\n').Where(line => line.StartsWith("page: ")).Select(line => line.Substring(6)).ToArray();
         }
 
         [Fact]
@@ -20,7 +25,7 @@ namespace ElroRio.Tests
 
             Assert.StartsWith("activity: MainActivity", printed);
             Assert.Contains("page: https://branedor.com\n", printed);
-            Assert.Contains("StackLayout hidden", LastScreen(printed));
+            Assert.EndsWith("StackLayout hidden", LastLine(printed));
         }
 
         [Fact]
@@ -32,6 +37,35 @@ namespace ElroRio.Tests
             Assert.True(clock.Elapsed.TotalSeconds >= 10);
             Assert.StartsWith("activity: SplashActivity\nactivity: MainActivity\n", printed);
             Assert.Contains("page: https://branedor.com\n", printed);
+        }
+
+        [Theory]
+        [InlineData("{\"minAppVersionAndroid\":\"1.2\"}", true)]
+        [InlineData("{\"minAppVersionAndroid\":\"1.0\"}", false)]
+        [InlineData("{\"minAppVersionIOs\":\"1.2\"}", false)]
+        public void StartAlertsOnlyWhenTheInstalledVersionIsOlderThanTheMinimum(string appInfo, bool alert)
+        {
+            string printed = Device.Run(Head, appInfo, "");
+
+            Assert.Equal(alert, printed.Contains("alert: Branedor Update | Diese Branedor-App-Version ist abgelaufen. Bitte besuche den App-Store und aktualisiere Branedor | OK"));
+        }
+
+        [Fact]
+        public void LinksWithinTheSiteLoadAndOthersOpenTheBrowser()
+        {
+            string printed = Device.Run(Head, "{}", "tap https://branedor.com/shop\ntap https://example.org/\n");
+
+            Assert.Equal(new[] { "https://branedor.com", "https://branedor.com/shop" }, Pages(printed));
+            Assert.Contains("browser: https://example.org/\n", printed);
+        }
+
+        [Fact]
+        public void BackButtonGoesBackInTheWebViewAndThePageStays()
+        {
+            string printed = Device.Run(Head, "{}", "tap https://branedor.com/shop\nback\n");
+
+            Assert.Equal(new[] { "https://branedor.com", "https://branedor.com/shop", "https://branedor.com" }, Pages(printed));
+            Assert.StartsWith("screen:", LastLine(printed));
         }
     }
 }
