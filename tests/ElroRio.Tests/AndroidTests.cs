@@ -67,5 +67,22 @@ namespace ElroRio.Tests
             Assert.Equal(new[] { "https://branedor.com", "https://branedor.com/shop", "https://branedor.com" }, Pages(printed));
             Assert.StartsWith("screen:", LastLine(printed));
         }
+
+        [Fact]
+        public void SwipeRightGoesBackAndSwipeLeftForward()
+        {
+            string printed = Device.Run(Head, "{}", "tap https://branedor.com/shop\nswipe right\nswipe left\n");
+
+            Assert.Equal(new[] { "https://branedor.com", "https://branedor.com/shop", "https://branedor.com", "https://branedor.com/shop" }, Pages(printed));
+        }
+
+        [Fact]
+        public void RefreshReloadsAndTheLoadHidesTheSplashAgain()
+        {
+            string printed = Device.Run(Head, "{}", "refresh\n");
+
+            Assert.Equal(new[] { "https://branedor.com", "https://branedor.com" }, Pages(printed));
+            Assert.EndsWith("StackLayout hidden", LastLine(printed));
+        }
     }
 }
