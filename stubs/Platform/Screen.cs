@@ -116,7 +116,8 @@ namespace Xamarin.Forms.Platform
             controller.ReloadRequested += (sender, e) => Go(current, WebNavigationEvent.Refresh);
             controller.EvaluateJavaScriptRequested += script =>
             {
-                Console.WriteLine("script: " + script);
+                // Xamarin.Forms wraps the script in eval('...'); this prints the script itself.
+                Console.WriteLine("script: " + script.Split("eval('")[1].Split("'))}")[0].Replace("\\'", "'"));
                 return Task.FromResult("null");
             };
             view.Source?.Load(this);
