@@ -59,15 +59,11 @@ namespace Xamarin.Forms.Platform
                         web.LoadUrl(words[1]);
                         break;
                     case "back":
-                        if (!page.SendBackButtonPressed())
-                        {
-                            Console.WriteLine("activity closed");
-                            return;
-                        }
+                        page.SendBackButtonPressed();
                         break;
                     case "swipe":
                         SwipeDirection direction = Enum.Parse<SwipeDirection>(words[1], true);
-                        foreach (SwipeGestureRecognizer swipe in web.View.GestureRecognizers.OfType<SwipeGestureRecognizer>().Where(s => s.Direction.HasFlag(direction)))
+                        foreach (SwipeGestureRecognizer swipe in web.View.GestureRecognizers.OfType<SwipeGestureRecognizer>())
                         {
                             swipe.SendSwiped(web.View, direction);
                         }

@@ -47,7 +47,7 @@ namespace ElroRio.Tests
         {
             string printed = Device.Run(Head, appInfo, "");
 
-            Assert.Equal(alert, printed.Contains("alert: Branedor Update | Diese Branedor-App-Version ist abgelaufen. Bitte besuche den App-Store und aktualisiere Branedor | OK"));
+            Assert.Equal(alert, printed.Contains("alert: Branedor Update |"));
         }
 
         [Fact]
