@@ -7,7 +7,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Runtime.CompilerServices;
-using System.Text;
 
 static class AppInfoServer
 {
@@ -21,18 +20,15 @@ static class AppInfoServer
         while (true)
         {
             HttpListenerContext context = listener.GetContext();
-            byte[] body = new byte[0];
             if (context.Request.Url.AbsolutePath == "/api/common/AppInfo" && File.Exists(file))
             {
-                body = File.ReadAllBytes(file);
                 context.Response.ContentType = "application/json; charset=utf-8";
+                context.Response.OutputStream.Write(File.ReadAllBytes(file));
             }
             else
             {
                 context.Response.StatusCode = 404;
-                body = Encoding.UTF8.GetBytes("not found");
             }
-            context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();
         }
     }

@@ -5,8 +5,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Security.Cryptography;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms.Internals;
@@ -45,9 +43,9 @@ namespace Xamarin.Forms.Platform
         public OSAppTheme RequestedTheme => OSAppTheme.Unspecified;
         public void BeginInvokeOnMainThread(Action action) => Screen.Post(action);
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
-        public string GetHash(string input) => GetMD5Hash(input);
-        public string GetMD5Hash(string input) => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(input)));
-        public void OpenUriAction(Uri uri) => Console.WriteLine("browser: " + uri);
+        public string GetHash(string input) => throw new NotSupportedException();
+        public string GetMD5Hash(string input) => throw new NotSupportedException();
+        public void OpenUriAction(Uri uri) => throw new NotSupportedException();
         public void QuitApplication() => Environment.Exit(0);
         public Ticker CreateTicker() => throw new NotSupportedException();
         public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => throw new NotSupportedException();

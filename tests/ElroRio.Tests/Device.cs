@@ -12,7 +12,7 @@ namespace ElroRio.Tests
     static class Device
     {
         static readonly string Root = Path.GetFullPath(Path.Combine(SourceFolder(), "..", ".."));
-        static readonly string Output = Path.GetRelativePath(Path.Combine(Root, "tests", "ElroRio.Tests"), AppContext.BaseDirectory);
+        static readonly string Output = Path.GetRelativePath(SourceFolder(), AppContext.BaseDirectory);
 
         public static string Run(string head, string appInfo, string actions, string arguments = "")
         {
