@@ -1,6 +1,7 @@
 /*
  * Sets up the application with MainPage as its root page. On start, it fetches a JSON object of
- * app info from the server with a blocking HTTP GET and reads it as a string-to-string dictionary.
+ * app info from the server with a blocking HTTP GET and reads it as a string-to-string dictionary,
+ * or none when that fails.
  * The installed version is then compared with the platform's minimum version, after
  * convertVersionNumber turns both into integers, and an outdated install gets an alert. GetRequest
  * builds the request and GetResponse sends it and returns the body; both pass any exception on to
@@ -34,10 +35,17 @@ namespace ElroRio
 
         protected async override void OnStart()
         {
-            HttpWebRequest AppInfoRequest = GetRequest(new Uri(GetAppInfoURL), "GET", "application/json; charset=utf-8");
-            string responseString = GetResponse(AppInfoRequest, null);
+            Dictionary<string, string> appInfoDict = null;
+            try
+            {
+                HttpWebRequest AppInfoRequest = GetRequest(new Uri(GetAppInfoURL), "GET", "application/json; charset=utf-8");
+                string responseString = GetResponse(AppInfoRequest, null);
 
-            Dictionary<string, string> appInfoDict = JsonConvert.DeserializeObject<Dictionary<string, string>>(responseString);
+                appInfoDict = JsonConvert.DeserializeObject<Dictionary<string, string>>(responseString);
+            }
+            catch (Exception)
+            {
+            }
 
             if (Device.RuntimePlatform == "Android")
             {

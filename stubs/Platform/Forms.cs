@@ -31,17 +31,19 @@ namespace Xamarin.Forms.Platform
 {
     // Work for the main thread goes to the screen; DependencyService finds the heads' and this
     // assembly's [assembly: Dependency] types through GetAssemblies.
-    class PlatformServices : IPlatformServices
+    class PlatformServices : SynchronizationContext, IPlatformServices
     {
         public PlatformServices(string runtimePlatform)
         {
             RuntimePlatform = runtimePlatform;
+            SetSynchronizationContext(this);
         }
 
         public string RuntimePlatform { get; }
         public bool IsInvokeRequired => false;
         public OSAppTheme RequestedTheme => OSAppTheme.Unspecified;
         public void BeginInvokeOnMainThread(Action action) => Screen.Post(action);
+        public override void Post(SendOrPostCallback callback, object state) => Screen.Post(() => callback(state));
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
         public string GetHash(string input) => throw new NotSupportedException();
         public string GetMD5Hash(string input) => throw new NotSupportedException();

@@ -14,7 +14,6 @@ namespace Xamarin.Essentials
     {
         Unknown = 0,
         Denied = 1,
-        Disabled = 2,
         Granted = 3,
         Restricted = 4
     }

@@ -18,10 +18,12 @@ namespace ElroRio.Tests
             return printed.Split('\n').Where(line => line.StartsWith("page: ")).Select(line => line.Substring(6)).ToArray();
         }
 
-        [Fact]
-        public void LauncherStartsMainActivityWhichShowsTheSiteAndHidesTheSplashOnceLoaded()
+        [Theory]
+        [InlineData("{}")]
+        [InlineData(null)]
+        public void LauncherStartsMainActivityWhichShowsTheSiteAndHidesTheSplashOnceLoaded(string appInfo)
         {
-            string printed = Device.Run(Head, "{}", "");
+            string printed = Device.Run(Head, appInfo, "");
 
             Assert.StartsWith("activity: MainActivity", printed);
             Assert.Contains("page: https://branedor.com\n", printed);

@@ -18,6 +18,10 @@ namespace ElroRio.Tests
         {
             string file = Path.GetTempFileName();
             File.WriteAllText(file, appInfo);
+            if (appInfo == null)
+            {
+                File.Delete(file);
+            }
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
