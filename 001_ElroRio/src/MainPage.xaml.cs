@@ -1,7 +1,7 @@
 /*
  * Hosts the site in the HybridWebView, starting at the https address of baseUrl, and covers it
- * with a splash layout until the web view reports a loaded page. Navigation to any address that
- * does not contain baseUrl is cancelled and handed to the device's browser. After each load on
+ * with a splash layout until the web view reports a loaded page. Navigation to any address whose
+ * host does not end in baseUrl is cancelled and handed to the device's browser. After each load on
  * iOS, it checks tracking permission through a platform service and, once permission is granted,
  * marks the page to accept all cookies. Back button, swipe and refresh handlers move through the
  * web view's history or reload it.
@@ -49,7 +49,7 @@ namespace ElroRio
 
         void onPageLoading(object sender, WebNavigatingEventArgs e)
         {
-            if (e.Url.ToString().Contains(this.baseUrl))
+            if (new System.Uri(e.Url).Host.EndsWith(this.baseUrl))
             {
                 System.Console.WriteLine(WebZm.Source.ToString());
             }
@@ -120,13 +120,13 @@ namespace ElroRio
         // android back press handling
         protected override bool OnBackButtonPressed()
         {
-            
+            bool canGoBack = WebZm.CanGoBack;
             WebZm.GoBack();
             base.OnBackButtonPressed();
 
             // Returning true marks the press as handled, so the page stays open after going back
-            // in history.
-            return true;
+            // in history; with no history, false lets the press close it.
+            return canGoBack;
         }
 
         protected override void OnAppearing()
