@@ -6,7 +6,7 @@ namespace ElroRio.Tests
 {
     public class AndroidTests
     {
-        const string Head = "002_ElroRioDroid/ElroRioDroid";
+        const string Head = "ElroRioDroid/ElroRioDroid";
 
         static string LastLine(string printed)
         {

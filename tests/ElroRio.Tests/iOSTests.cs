@@ -4,7 +4,7 @@ namespace ElroRio.Tests
 {
     public class iOSTests
     {
-        const string Head = "003_ElroRioiOS/ElroRioiOS";
+        const string Head = "ElroRioiOS/ElroRioiOS";
         const string Script = "script: $('html').addClass('acceptAllCookies')\n";
 
         [Fact]
