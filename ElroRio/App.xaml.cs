@@ -24,7 +24,7 @@ namespace ElroRio
         /// Endpoint whose JSON body must be a flat object of string values, because OnStart reads
         /// it as a dictionary.
         /// </summary>
-        static string GetAppInfoURL = Environment.GetEnvironmentVariable("ELRORIO_APPINFO_URL") ?? "https://branedor.com/api/common/AppInfo";
+        static string AppInfoURL = Environment.GetEnvironmentVariable("ELRORIO_APPINFO_URL") ?? "https://branedor.com/api/common/AppInfo";
 
         public App()
         {
@@ -38,7 +38,7 @@ namespace ElroRio
             Dictionary<string, string> appInfoDict = null;
             try
             {
-                HttpWebRequest AppInfoRequest = GetRequest(new Uri(GetAppInfoURL), "GET", "application/json; charset=utf-8");
+                HttpWebRequest AppInfoRequest = GetRequest(new Uri(AppInfoURL), "GET", "application/json; charset=utf-8");
                 string responseString = GetResponse(AppInfoRequest, null);
 
                 appInfoDict = JsonConvert.DeserializeObject<Dictionary<string, string>>(responseString);
@@ -47,7 +47,7 @@ namespace ElroRio
             {
             }
 
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 // Each condition guards the next one, so a missing dictionary, a missing key or an
                 // empty installed version skips the alert instead of throwing.
@@ -58,7 +58,7 @@ namespace ElroRio
                     await MainPage.DisplayAlert("Branedor Update", "Diese Branedor-App-Version ist abgelaufen. Bitte besuche den App-Store und aktualisiere Branedor", "OK");
                 }
             }
-            else if (Device.RuntimePlatform == "iOS")
+            else if (Device.RuntimePlatform == Device.iOS)
             {
                 // Pushes the page content down 52 units on iOS so the green background shows above
                 // the web view.
@@ -95,7 +95,7 @@ namespace ElroRio
         {
             try
             {
-                HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(new Uri(host.ToString()));
+                HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(host);
                 webRequest.Method = requestMethod;
                 webRequest.ContentType = ContentType;
                 return webRequest;

@@ -27,7 +27,7 @@ namespace ElroRio
         {
             InitializeComponent();
 
-            WebZm.Source = baseProt + baseUrl;
+            webView.Source = baseProt + baseUrl;
             splashView.IsVisible = true;
         }   
 
@@ -38,7 +38,7 @@ namespace ElroRio
         async void OnRefreshing(object sender, System.EventArgs e)
         {
             RefreshView refreshView = sender as RefreshView;
-            WebZm.Reload();
+            webView.Reload();
             refreshView.IsRefreshing = false;
             // display lock screen with logo till webview is loaded.
             Device.BeginInvokeOnMainThread(() =>
@@ -51,7 +51,7 @@ namespace ElroRio
         {
             if (new System.Uri(e.Url).Host.EndsWith(this.baseUrl))
             {
-                System.Console.WriteLine(WebZm.Source.ToString());
+                System.Console.WriteLine(webView.Source.ToString());
             }
             else
             {
@@ -104,7 +104,7 @@ namespace ElroRio
             {                
                 // Runs jQuery in the loaded page to add the acceptAllCookies class to the html
                 // element.
-                WebZm.EvaluateJavaScriptAsync("$('html').addClass('acceptAllCookies')");
+                webView.EvaluateJavaScriptAsync("$('html').addClass('acceptAllCookies')");
             }
         }
 
@@ -112,7 +112,7 @@ namespace ElroRio
         {
             if (e.PropertyName == WebView.SourceProperty.PropertyName)
             {
-                System.Console.WriteLine(WebZm.Source.ToString());
+                System.Console.WriteLine(webView.Source.ToString());
             }
         }
         
@@ -120,8 +120,8 @@ namespace ElroRio
         // android back press handling
         protected override bool OnBackButtonPressed()
         {
-            bool canGoBack = WebZm.CanGoBack;
-            WebZm.GoBack();
+            bool canGoBack = webView.CanGoBack;
+            webView.GoBack();
             base.OnBackButtonPressed();
 
             // Returning true marks the press as handled, so the page stays open after going back
@@ -135,7 +135,7 @@ namespace ElroRio
 
         void GoBackButtonE(System.Object sender, System.EventArgs e)
         {
-            WebZm.GoBack();
+            webView.GoBack();
         }
 
         void DisableScrollE(System.Object sender, System.EventArgs e)
@@ -148,10 +148,10 @@ namespace ElroRio
             switch (e.Direction)
             {
                 case SwipeDirection.Right:
-                    WebZm.GoBack();
+                    webView.GoBack();
                     break;
                 case SwipeDirection.Left:
-                    WebZm.GoForward();
+                    webView.GoForward();
                     break;
                 case SwipeDirection.Up:
                 case SwipeDirection.Down:
